@@ -223,12 +223,12 @@ namespace SpriteSheetsCreator {
                 int selectedIndex= this.fromImagesListBox.SelectedIndex;
                 List<ImageViewModel> itemsToRemove = this.fromImagesListBox.SelectedItems.Cast<ImageViewModel>().ToList();
                 // vytvoreni kopie seznamu v pameti
-                List<ImageViewModel> sublistList = App.ViewModel.ImagesList.ToList();
+                List<ImageViewModel> imagesListCopy = App.ViewModel.ImagesList.ToList();
                 // vymazani puvodniho seznamu
                 App.ViewModel.ImagesList.Clear();
 
                 // v cyklu se prida kopie bez mazanych prvku
-                foreach (var item in sublistList) {
+                foreach (var item in imagesListCopy) {
                     // Contains compares by reference, so the same ImageViewModel added twice is
                     // removed everywhere it appears.
                     if (!itemsToRemove.Contains(item)) App.ViewModel.ImagesList.Add(item);
@@ -261,9 +261,9 @@ namespace SpriteSheetsCreator {
             if ((this.fromImagesListBox.SelectedIndex < 0) || (this.fromImagesListBox.SelectedIndex >= App.ViewModel.ImagesList.Count - 1)) return; // nic neni vybrano
 
             int selectedIndex = this.fromImagesListBox.SelectedIndex;
-            ImageViewModel itemToMoveUp = App.ViewModel.ImagesList.ElementAt(this.fromImagesListBox.SelectedIndex);
+            ImageViewModel itemToMoveDown = App.ViewModel.ImagesList.ElementAt(this.fromImagesListBox.SelectedIndex);
             App.ViewModel.ImagesList.RemoveAt(this.fromImagesListBox.SelectedIndex);
-            App.ViewModel.ImagesList.Insert(selectedIndex + 1, itemToMoveUp);
+            App.ViewModel.ImagesList.Insert(selectedIndex + 1, itemToMoveDown);
             this.fromImagesListBox.SelectedIndex = selectedIndex + 1;
             this.fromImagesListBox.Focus();
         }
